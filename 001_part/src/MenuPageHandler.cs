@@ -205,6 +205,9 @@ public class MenuPageHandler : MonoBehaviour
 				CloseOffer ();
 			}
 			break;
+		case e_MENU_STATE.Offer:
+			if (_btnName == "claim") Claimoffer (); else if (_btnName == "cancel") CloseOffer ();
+			break;
 		case e_MENU_STATE.Store:
 			if (_btnName == "Back") {
 				// mPreiviousMenuState records where the store was opened from, and Back returns

@@ -12,7 +12,7 @@ public class UpdateCoinCount : MonoBehaviour
     public Text _CoinText;
     private int currentCoinVal;
 
-    void OnAwake()
+    void Awake()
     {
      
         currentCoinVal = StaticVariables.CoinValue;

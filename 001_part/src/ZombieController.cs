@@ -407,6 +407,7 @@ public class ZombieController : MonoBehaviour {
 				}
 			}
 		}
+		AnimationHandler();
 	}
 
 	void AnimationHandler()
