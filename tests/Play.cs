@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -13,14 +14,18 @@ using Xunit;
 /// </summary>
 public static class Play
 {
-	static bool s_bRegistered;
+	static (FieldInfo, object)[] s_Initial;
 	public static StringWriter Log;
 
 	public static void Fresh()
 	{
-		if (!s_bRegistered) { Scenes.RegisterAll(); s_bRegistered = true; }
-		typeof(StaticVariables).TypeInitializer.Invoke(null, null);
-		typeof(PlayGameServicesHandler).TypeInitializer.Invoke(null, null);
+		if (s_Initial == null)
+		{
+			Scenes.RegisterAll();
+			s_Initial = typeof(StaticVariables).GetFields(BindingFlags.Static | BindingFlags.Public).Where(f => !f.IsLiteral).Select(f => (f, f.GetValue(null))).ToArray();
+		}
+		foreach ((FieldInfo field, object value) in s_Initial) field.SetValue(null, value);
+		PlayGameServicesHandler.Instance.UnlockedAchievements.Clear();
 		BillingManager.PaysForTests = false;
 		Log = new StringWriter();
 		Console.SetOut(Log);
