@@ -435,6 +435,7 @@ public class ZombieBossHandler : MonoBehaviour {
         {
             Debug.Log("BOSS ATTACK");
             FPSPlayer.Instance.ApplyDamage(_zombieCharacteristics._fAttackVal, this.transform, false);
+            BloodFade(1f);
         }
     }
 }
