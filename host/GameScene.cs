@@ -128,8 +128,9 @@ public static partial class Scenes
 
 		levels._levelDatas = new[] { level1.gameObject, level2.gameObject };
 
-		Add<SphereCollider>("FailTrigger", null, 0, 0, -3).isTrigger = true;
-		GameObject.Find("FailTrigger").AddComponent<ZombieTriggerFail>();
+		SphereCollider failTrigger = Add<SphereCollider>("FailTrigger", null, 0, 0, -3);
+		failTrigger.isTrigger = true;
+		failTrigger.gameObject.AddComponent<ZombieTriggerFail>();
 		Set(Add<ObjectEnabler>("ObjectEnabler"), "_objArray", new[] { Obj("NearHouse", null, 10, 0, 10), Obj("FarHouse", null, 0, 0, 120) });
 		Add<PreventFromStopMoving>("Flag", null, -6, 0, 8).gameObject.AddComponent<Cloth>();
 

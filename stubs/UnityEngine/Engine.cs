@@ -20,7 +20,6 @@ namespace UnityEngine
 		internal static bool s_bBuilding;
 		internal static string s_strActiveScene = "";
 		internal static string s_strPendingScene;
-		internal static long s_lFrame;
 
 		internal static void Register(GameObject go) => s_Objects.Add(go);
 		internal static GameObject[] SceneObjects() => s_Objects.Where(g => !g.m_bDestroyed && !g.m_bPrefab).ToArray();
@@ -92,8 +91,6 @@ namespace UnityEngine
 					.OrderBy(x => x.GetParameters().Length).FirstOrDefault();
 			return s_Methods[(type, name)] = m;
 		}
-
-		internal static bool Has(MonoBehaviour mb, string name) => Find(mb.GetType(), name) != null;
 
 		/// <summary>Calls a message by name, private ones too; an IEnumerator result runs as a coroutine.</summary>
 		internal static void Call(MonoBehaviour mb, string name, object arg = null)
@@ -219,7 +216,6 @@ namespace UnityEngine
 		#region Frame
 		internal static void Frame()
 		{
-			s_lFrame++;
 			Time.s_dTime += Time.FrameStep;
 			double now = Time.s_dTime + 1e-6;
 
