@@ -25,6 +25,7 @@ public static partial class Scenes
 		controller._zombieCharacteristics = new ZombieCharacteristics();
 		Set(controller, "_hitAnimations", new[] { new AnimationClip { length = 1f }, new AnimationClip { length = 1f }, new AnimationClip { length = 1.2f } });
 		Add<SphereCollider>("Head", zombie.transform, 0, 1.7f, 0).radius = 0.2f;
+		Add<SphereCollider>("Body", zombie.transform, 0, 1.1f, 0).radius = 0.4f;
 		return zombie;
 	}
 
@@ -124,6 +125,7 @@ public static partial class Scenes
 		NavMeshAgent bossAgent = boss.gameObject.AddComponent<NavMeshAgent>();
 		bossAgent.stoppingDistance = 2f;
 		StandIn.AddAnimationEvent(boss.gameObject.AddComponent<Animator>(), "Attack", 1.5f, "AttackPlayer");
+		Add<SphereCollider>("BossBody", boss.transform, 0, 1.5f, 0).radius = 1f;
 		boss.obj_HealthBar = Obj("BossHealthBar", Obj("BossHealthBarParent", boss.transform, 0, 3, 0).transform);
 
 		levels._levelDatas = new[] { level1.gameObject, level2.gameObject };

@@ -13,7 +13,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Program
 {
-	const string Help = "commands: wait SECONDS | click NAME | press NAME | release NAME | drag NAME DX DY | gui TEXT | load SCENE | show | help | quit";
+	const string Help = "commands: wait SECONDS | click NAME | press NAME | release NAME | drag NAME DX DY | gui TEXT | load SCENE | show | level THEME LEVEL | offer | help | quit";
 
 	public static string PrefsPath() => Environment.GetEnvironmentVariable("PLAYERPREFS_FILE")
 		?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "zombie-shooter", "playerprefs.txt");
@@ -79,6 +79,22 @@ public static class Program
 			case "show":
 				Show();
 				break;
+			case "level":
+				// What the level selection screen (not in this code) sets; level 2 picks the boss layout.
+				string[] level = arg.Split(' ');
+				StaticVariables.m_iCurrentTheme = int.Parse(level[0]);
+				StaticVariables.m_iCurrentLevel = int.Parse(level[1]);
+				StaticVariables.sv_bBossFight = StaticVariables.m_iCurrentLevel == 2;
+				break;
+			case "offer":
+				// The ad service's part: it starts the offer page when it has a discount.
+				if (MenuPageHandler.Instance == null) Console.WriteLine("the menu is not open");
+				else
+				{
+					MenuPageHandler.Instance.StartCoroutine(MenuPageHandler.Instance.ShowOfferPage(0f));
+					StandIn.Step(Time.FrameStep);
+				}
+				break;
 			default:
 				Console.WriteLine(Help);
 				break;
@@ -96,11 +112,23 @@ public static class Program
 		foreach (IEndDragHandler h in go.GetComponents<IEndDragHandler>()) h.OnEndDrag(end);
 	}
 
+	static string Angle(float degrees) => (degrees > 180f ? degrees - 360f : degrees).ToString("0.0", CultureInfo.InvariantCulture);
+	static string Position(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "({0:0.0}, {1:0.0}, {2:0.0})", p.x, p.y, p.z);
+
 	static void Show()
 	{
 		Console.WriteLine("scene: " + SceneManager.GetActiveScene().name + "   menu: " + StaticVariables.mMenuState
 			+ "   game: " + StaticVariables.mGameState + "   coins: " + StaticVariables.CoinValue);
-		if (FPSPlayer.Instance) Console.WriteLine("hit points: " + FPSPlayer.Instance.hitPoints + "   zombies: " + UnityEngine.Object.FindObjectsOfType<ZombieController>().Length);
+		if (FPSPlayer.Instance)
+		{
+			Vector3 look = UnityEngine.Object.FindObjectOfType<SmoothMouseLook>().transform.eulerAngles;
+			Console.WriteLine("hit points: " + FPSPlayer.Instance.hitPoints + "   camera yaw " + Angle(look.y) + " pitch " + Angle(look.x)
+				+ "   bullets " + FPSPlayer.Instance.PlayerWeaponsComponent.bulletsLeft + " + " + StaticVariables.i_SelectedGun_avaAmmo);
+			foreach (ZombieController z in UnityEngine.Object.FindObjectsOfType<ZombieController>().Where(z => z._zombieCharacteristics._fHealthVal > 0))
+				Console.WriteLine("  zombie at " + Position(z.transform.position) + " health " + z._zombieCharacteristics._fHealthVal);
+			ZombieBossHandler boss = UnityEngine.Object.FindObjectOfType<ZombieBossHandler>();
+			if (boss) Console.WriteLine("  boss at " + Position(boss.transform.position) + " health " + boss._zombieCharacteristics._fHealthVal);
+		}
 		foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled))
 			Console.WriteLine("  text " + t.name + ": " + t.text.Replace("\n", " "));
 		foreach (Image bar in UnityEngine.Object.FindObjectsOfType<Image>().Where(i => i.name.EndsWith("Bar") || i.name.EndsWith("Timer")))

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -23,6 +24,20 @@ public class GameFlowTests
 	public static void ClearPosition()
 	{
 		foreach (ZombieController zombie in Zombies) zombie.HitEffectOnBlast();
+	}
+
+	[Fact]
+	public void HoldingShootKillsTheZombieInTheSights()
+	{
+		Play.Scene("LevelSelectionScene");
+		Play.Click("Play", 4f);
+		ZombieController ahead = Zombie("ZombiePoint2");
+		ButtonClickInGame shoot = Play.Find("Shoot").GetComponent<ButtonClickInGame>();
+		shoot.OnPointerDown(new PointerEventData());
+		Play.Wait(0.5f);
+		shoot.OnPointerUp(new PointerEventData());
+		Assert.Equal(ZombieState.Dead, ahead.mZombieState);
+		Assert.Equal((1, "200"), (UIManager.Instance.iTotalZombieKilled, Play.Text("Score")));
 	}
 
 	[Fact]

@@ -193,11 +193,13 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void PurchaseRewardsUnlockLevelsAndGuns()
+	public void PaidDiscountClaimUnlocksLevelsAndGuns()
 	{
 		Play.Scene("MenuScene");
-		Menu.UnlockAllLevels();
-		Menu.UnlockallGun();
+		BillingManager.PaysForTests = true;
+		Menu.StartCoroutine(Menu.ShowOfferPage(0f));
+		Play.Wait(0.1f);
+		Play.Click("claim");
 		Assert.Equal((26, 10, 1), (StaticVariables.TotalStarCount, StaticVariables.LevelUnlockedState, StaticVariables.unlockedTotalLevels));
 		Assert.Equal("11111", PlayerPrefs.GetString(StaticVariables.str_GunsUnlocked));
 		Assert.Equal("11111", PlayerPrefs.GetString(StaticVariables.str_SniperGunsUnlocked));

@@ -35,8 +35,16 @@ public class ExternalInterfaceHandler : MonoBehaviour {
 			break;
 		case eBUTTON_CALL_STATE.Premium:
 		case eBUTTON_CALL_STATE.UnlockAllUpgrades:
-		case eBUTTON_CALL_STATE.Discount:
 			BillingManager.Purchase(getProductIndex(mState), paid => { if(paid && callBack != null) callBack(mState); });
+			break;
+		case eBUTTON_CALL_STATE.Discount:
+			// The menu buys the discount with no callback: a paid one unlocks every level and gun here.
+			BillingManager.Purchase(getProductIndex(mState), paid => {
+				if(paid && MenuPageHandler.Instance) {
+					MenuPageHandler.Instance.UnlockAllLevels();
+					MenuPageHandler.Instance.UnlockallGun();
+				}
+			});
 			break;
 		case eBUTTON_CALL_STATE.MoreGames:
 			Application.OpenURL(str_MoreGamesPage);

@@ -1,6 +1,5 @@
 // Stand-in for the first-person controller asset (player, weapons, mouse look, touch input), written from the game's calls.
-// The weapon that fires bullets is not rebuilt: ZombieController.HitEffect / HitEffectOnBlast and
-// ZombieBossHandler.HitEffect are its calls into the game.
+// The weapon does only what the game's fields ask of it; HitEffectOnBlast is the grenade's call, and no grenade is here.
 using UnityEngine;
 
 public class FPSPlayer : MonoBehaviour
@@ -40,9 +39,43 @@ public class FPSPlayer : MonoBehaviour
 	}
 }
 
+/// <summary>
+/// The chosen gun: while fire is held it shoots at a steady rate along the FPS camera's forward, up to the gun's
+/// range; the zombie or boss whose collider is hit first takes the gun's damage. An empty clip reloads from the
+/// gun's spare ammunition while that lasts.
+/// </summary>
 public class PlayerWeapons : MonoBehaviour
 {
+	public float fireRate = 0.2f;
 	public int bulletsLeft;
+	float m_fNextShot;
+	InputControl m_Input;
+	Transform m_Camera;
+
+	void Start()
+	{
+		bulletsLeft = StaticVariables.i_SelectedGun_ReloadAmmo;
+		m_Input = GetComponent<InputControl>();
+		m_Camera = FindObjectOfType<SmoothMouseLook>().transform;
+	}
+
+	void Update()
+	{
+		if (!m_Input.fireHold || Time.time < m_fNextShot) return;
+		if (bulletsLeft <= 0)
+		{
+			bulletsLeft = System.Math.Min(StaticVariables.i_SelectedGun_ReloadAmmo, StaticVariables.i_SelectedGun_avaAmmo);
+			StaticVariables.i_SelectedGun_avaAmmo -= bulletsLeft;
+			if (bulletsLeft <= 0) return;
+		}
+		m_fNextShot = Time.time + fireRate;
+		bulletsLeft--;
+		if (!Physics.Raycast(m_Camera.position, m_Camera.forward, out RaycastHit hit, StaticVariables.i_SelectedGun_Range, ~0)) return;
+		ZombieController zombie = hit.collider.GetComponentInParent<ZombieController>();
+		ZombieBossHandler boss = hit.collider.GetComponentInParent<ZombieBossHandler>();
+		if (zombie) zombie.StartCoroutine(zombie.HitEffect(StaticVariables.i_SelectedGun_Damage, hit.collider.gameObject));
+		else if (boss) boss.StartCoroutine(boss.HitEffect(StaticVariables.i_SelectedGun_Damage, hit.collider.gameObject));
+	}
 
 	/// <summary>Re-arms the chosen gun with a full load.</summary>
 	public void SelectWeaponBasedOnWatchVideos()

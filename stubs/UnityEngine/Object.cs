@@ -106,6 +106,11 @@ namespace UnityEngine
 		public string tag { get => m_GameObject.tag; set => m_GameObject.tag = value; }
 		public T GetComponent<T>() => m_GameObject.GetComponent<T>();
 		public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
+		public T GetComponentInParent<T>() where T : Component
+		{
+			for (Transform t = transform; t != null; t = t.parent) if (t.GetComponent<T>() is T c) return c;
+			return null;
+		}
 		public void SendMessage(string methodName, object value = null) => m_GameObject.SendMessage(methodName, value);
 	}
 
