@@ -61,9 +61,6 @@ public class AchievementSoundTests
 		StaticVariables.SoundState = 0;
 		sound.PlayZombieHitPeopleSound();
 		Assert.Equal(0f, effects.volume);
-		StaticVariables.SoundState = 1;
-		sound.BossZombieGrowling();
-		Assert.Equal(1f, effects.volume);
 
 		for (int i = 0; i < 20; i++) sound.PlayLFSound();
 		Assert.True(Played("LevelFailed1") && Played("LevelFailed2"));

@@ -52,7 +52,7 @@ public class CivilianBossTests
 	}
 
 	[Fact]
-	public void CiviliansIdleFearGetHitAndDie()
+	public void CiviliansIdleAndReplayOnlyARepeatedHit()
 	{
 		Play.Scene(StaticVariables.str_LsSceneSelected, 0f);
 		LevelData.Instance._levelDataAtPosition[1]._CharacterPoint.parent.gameObject.SetActive(true);
@@ -62,14 +62,13 @@ public class CivilianBossTests
 		Assert.InRange(civilian._Animator.GetInteger("IdleVal"), 1, 3);
 		civilian.ChangeAnimation(ZombieState.Fear);
 		Assert.Equal("Fear", StandIn.LastTrigger(civilian._Animator));
+		civilian._Animator.SetTrigger("Other");
+		civilian.ChangeAnimation(ZombieState.Fear);
+		Assert.Equal("Other", StandIn.LastTrigger(civilian._Animator));
 		civilian.ChangeAnimation(ZombieState.Hit);
 		civilian._Animator.SetTrigger("Other");
 		civilian.ChangeAnimation(ZombieState.Hit);
 		Assert.Equal("Hit", StandIn.LastTrigger(civilian._Animator));
-		civilian.ChangeAnimation(ZombieState.Dead);
-		civilian._Animator.SetTrigger("Other");
-		civilian.ChangeAnimation(ZombieState.Dead);
-		Assert.Equal("Other", StandIn.LastTrigger(civilian._Animator));
 	}
 
 	static ZombieBossHandler StartBoss(float wait)

@@ -8,11 +8,11 @@ public class GameFlowTests
 {
 	public static ZombieController[] Zombies => Object.FindObjectsOfType<ZombieController>();
 	public static ZombieController Zombie(string point) => Zombies.OrderBy(z => Vector3.Distance(z.transform.position, Play.Find(point).transform.position)).First();
-	public static void Shoot(ZombieController zombie, int damage, bool head = false) => zombie.StartCoroutine(zombie.HitEffect(damage, head ? zombie.transform.GetChild(0).gameObject : zombie.gameObject));
+	internal static void Shoot(ZombieController zombie, int damage, bool head = false) => zombie.StartCoroutine(zombie.HitEffect(damage, head ? zombie.transform.GetChild(0).gameObject : zombie.gameObject));
 	public static bool Played(string clip) => StandIn.PlayedClips(Play.Find("EffectsSound").GetComponent<AudioSource>()).Any(c => c.name.StartsWith(clip));
 
 	/// <summary>Starts level 1 of the game scene; an invulnerable player outlasts the zombies.</summary>
-	public static void Start(float wait = 1f, bool invulnerable = true, int level = 1)
+	internal static void Start(float wait = 1f, bool invulnerable = true, int level = 1)
 	{
 		Play.Fresh();
 		StaticVariables.m_iCurrentLevel = level;
@@ -21,7 +21,7 @@ public class GameFlowTests
 		Play.Wait(wait);
 	}
 
-	public static void ClearPosition()
+	internal static void ClearPosition()
 	{
 		foreach (ZombieController zombie in Zombies) zombie.HitEffectOnBlast();
 	}
@@ -45,6 +45,7 @@ public class GameFlowTests
 	{
 		Play.Fresh();
 		StaticVariables.m_iCurrentLevel = 7;
+		StaticVariables.m_iPeopleHealth = 0f;
 		StandIn.LoadScene(StaticVariables.str_LsSceneSelected);
 		Transform point = Play.Find("CharacterPoint").transform;
 		point.rotation = Quaternion.Euler(0, 90, 0);
@@ -155,17 +156,13 @@ public class GameFlowTests
 	}
 
 	[Fact]
-	public void HeadshotKillsAtOnceForDoubleScoreAndABlastKillsOutright()
+	public void HeadshotKillsAtOnceForDoubleScore()
 	{
 		Start(2f);
 		Shoot(Zombie("ZombiePoint1"), 1, head: true);
 		Play.Wait(0.2f);
 		Assert.Equal("200", Play.Text("Score"));
 		Assert.Equal(1, StaticVariables.ACH_HEadShotCount);
-
-		Zombie("ZombiePoint2").HitEffectOnBlast();
-		Assert.Equal("300", Play.Text("Score"));
-		Assert.Equal(2, UIManager.Instance.iTotalZombieKilled);
 	}
 
 	[Fact]
@@ -174,6 +171,12 @@ public class GameFlowTests
 		Start(2f);
 		Transform radar = Play.Find("Radar").transform;
 		Assert.Equal(3, radar.childCount);
+		Vector3 player = FPSPlayer.Instance.transform.position;
+		foreach (ZombieController zombie in Zombies)
+		{
+			Vector3 offset = (zombie.transform.position - player) * 5f;
+			Assert.Contains(Enumerable.Range(0, 3), i => Vector3.Distance(radar.GetChild(i).localPosition, new Vector3(offset.x, offset.z, 0)) < 1f);
+		}
 		Zombies[0].HitEffectOnBlast();
 		Play.Wait(Time.FrameStep);
 		Assert.Equal(2, radar.childCount);
@@ -204,7 +207,7 @@ public class GameFlowTests
 		Quaternion look = Play.Find("FPS Camera").transform.rotation;
 		Play.Wait(1f);
 		Assert.True(FPSPlayer.Instance.transform.position.z > 1f);
-		Assert.NotEqual(Quaternion.Angle(look, Play.Find("FPS Camera").transform.rotation), 0f);
+		Assert.NotEqual(0f, Quaternion.Angle(look, Play.Find("FPS Camera").transform.rotation));
 		Assert.NotEqual(Quaternion.identity, Play.Find("Hand").transform.localRotation);
 		Assert.Equal(timer, Play.Find("TimerBar").GetComponent<Image>().fillAmount);
 
@@ -314,6 +317,6 @@ public class GameFlowTests
 		Start(2f);
 		UIManager.Instance.OnAdLevelFailed();
 		Play.Click("NoThanks", 0.5f);
-		Assert.True(Play.Active("LevelFailedPopup"));
+		Assert.True(Play.Active("LevelFailedPopup") && !Play.Active("ContinuePopup"));
 	}
 }

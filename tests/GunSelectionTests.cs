@@ -41,7 +41,10 @@ public class GunSelectionTests
 	[InlineData(2, 1, false, false)]
 	public void TheLevelChoosesTheModeAndTheDeathTrigger(int theme, int level, bool sniper, bool deathTrigger)
 	{
-		Enter(theme, level);
+		Enter(1, 5);
+		StaticVariables.m_iCurrentTheme = theme;
+		StaticVariables.m_iCurrentLevel = level;
+		Play.Load("LevelSelectionScene", 1f);
 		Assert.Equal(sniper, StaticVariables.sv_sniperGun);
 		Assert.Equal(sniper ? e_GAME_MODE.Sniper : e_GAME_MODE.Assult, StaticVariables.mGameMode);
 		Assert.Equal(sniper, Play.Active("SniperGuns"));
@@ -240,8 +243,13 @@ public class GunSelectionTests
 		Assert.Equal(StaticVariables.str_LsSceneSelected, Play.Scene());
 
 		Enter();
-		Play.Click("Back", 0.4f);
+		GunSelectionHandler before = Play.Find<GunSelectionHandler>();
+		Play.Click("Back");
+		for (int frame = 0; frame < 30 && Play.Scene() == "LevelSelectionScene"; frame++) Play.Wait(Time.FrameStep);
+		Assert.Equal("LoadingPage", Play.Scene());
+		Play.Wait(Time.FrameStep);
 		Assert.Equal("LevelSelectionScene", Play.Scene());
+		Assert.False(before);
 		Assert.Equal(e_MENU_STATE.GunSelection, StaticVariables.mPreiviousMenuState);
 	}
 

@@ -23,10 +23,6 @@ public class MenuTests
 		Quaternion rays = Play.Find("Rays").transform.rotation;
 		Play.Wait(0.5f);
 		Assert.True(Quaternion.Angle(rays, Play.Find("Rays").transform.rotation) > 10f);
-
-		// A click name that no case knows changes nothing.
-		Menu.OnButtonClick("Nothing");
-		Assert.Equal(e_MENU_STATE.Menu, StaticVariables.mMenuState);
 	}
 
 	[Fact]

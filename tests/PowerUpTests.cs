@@ -20,7 +20,8 @@ public class PowerUpTests
 		Assert.Equal(4, Zombies.Count(z => z._Player == decoy));
 		Assert.InRange(Play.Find("DistractionTimer").GetComponent<Image>().fillAmount, 0.95f, 1f);
 
-		Play.Wait(5f);
+		Play.Wait(4.9f);
+		Play.Click("Distraction", 0.1f);
 		Assert.Equal(0.5f, Play.Find("DistractionTimer").GetComponent<Image>().fillAmount, 1);
 		Play.Wait(3f);
 		Assert.Equal(1e6f, FPSPlayer.Instance.hitPoints);

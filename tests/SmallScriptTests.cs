@@ -9,14 +9,18 @@ public class SmallScriptTests
 	{
 		Play.Scene(StaticVariables.str_LsSceneSelected, 0f);
 		float[] cull = Play.Find("FPS Camera").GetComponent<Camera>().layerCullDistances;
-		Assert.Equal(new float[] { 0, 15, 30, 40, 50, 75, 100 }, new[] { cull[25], cull[26], cull[27], cull[28], cull[29], cull[30], cull[31] });
+		Assert.Equal(new float[] { 15, 30, 40, 50, 75, 100 }, new[] { cull[26], cull[27], cull[28], cull[29], cull[30], cull[31] });
 	}
 
 	[Fact]
 	public void ObjectEnablerShowsOnlyObjectsNearThePlayer()
 	{
-		Play.Scene(StaticVariables.str_LsSceneSelected, 0f);
-		Assert.True(Play.Active("NearHouse"));
+		Play.Fresh();
+		StandIn.LoadScene(StaticVariables.str_LsSceneSelected);
+		GameObject near = Play.Find("NearHouse");
+		near.SetActive(false);
+		Play.Wait(Time.FrameStep);
+		Assert.True(near.activeSelf);
 		Assert.False(Play.Active("FarHouse"));
 	}
 

@@ -6,7 +6,7 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
 	public enum EaseType { linear, easeOutSine, easeInSine, easeOutElastic, easeOutBounce }
-	public enum LoopType { none, pingPong }
+	public enum LoopType { pingPong }
 
 	Hashtable m_Args;
 	string m_strKind;
@@ -59,8 +59,7 @@ public class iTween : MonoBehaviour
 
 	Vector3 Target(Vector3 from)
 	{
-		string whole = m_strKind == "scale" ? "scale" : "position";
-		if (m_Args[whole] is Vector3 v) return v;
+		if (m_strKind == "scale" && m_Args["scale"] is Vector3 v) return v;
 		return new Vector3(Number(m_Args, "x", from.x), Number(m_Args, "y", from.y), Number(m_Args, "z", from.z));
 	}
 

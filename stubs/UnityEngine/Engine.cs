@@ -98,7 +98,7 @@ namespace UnityEngine
 			MethodInfo m = Find(mb.GetType(), name);
 			if (m == null) return;
 			ParameterInfo[] ps = m.GetParameters();
-			object[] args = ps.Length == 0 ? null : new[] { arg == null || ps[0].ParameterType.IsInstanceOfType(arg) ? arg : Convert.ChangeType(arg, ps[0].ParameterType) };
+			object[] args = ps.Length == 0 ? null : new[] { arg };
 			object result;
 			try { result = m.Invoke(mb, args); }
 			catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }

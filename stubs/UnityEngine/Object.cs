@@ -39,7 +39,6 @@ namespace UnityEngine
 				.SelectMany(g => g.m_Components).OfType<T>().ToArray();
 		}
 
-		public override string ToString() => name;
 	}
 
 	public sealed class GameObject : Object
@@ -60,7 +59,6 @@ namespace UnityEngine
 			Engine.Register(this);
 		}
 
-		public GameObject gameObject => this;
 		public bool activeSelf => m_bActiveSelf;
 		public bool activeInHierarchy => m_bActiveSelf && !m_bPrefab && !m_bDestroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
@@ -102,7 +100,7 @@ namespace UnityEngine
 		internal GameObject m_GameObject;
 		public GameObject gameObject => m_GameObject;
 		public Transform transform => m_GameObject.transform;
-		public override string name { get => m_GameObject.name; set => m_GameObject.name = value; }
+		public override string name { get => m_GameObject.name; }
 		public string tag { get => m_GameObject.tag; set => m_GameObject.tag = value; }
 		public T GetComponent<T>() => m_GameObject.GetComponent<T>();
 		public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
@@ -111,7 +109,6 @@ namespace UnityEngine
 			for (Transform t = transform; t != null; t = t.parent) if (t.GetComponent<T>() is T c) return c;
 			return null;
 		}
-		public void SendMessage(string methodName, object value = null) => m_GameObject.SendMessage(methodName, value);
 	}
 
 	public class Behaviour : Component
@@ -134,11 +131,7 @@ namespace UnityEngine
 		public Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
 
-		public Transform parent
-		{
-			get => m_Parent;
-			set => SetParent(value, true);
-		}
+		public Transform parent => m_Parent;
 
 		public void SetParent(Transform p, bool worldPositionStays = true)
 		{
@@ -173,7 +166,7 @@ namespace UnityEngine
 			set => localRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value;
 		}
 
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+		public Vector3 eulerAngles => rotation.eulerAngles;
 		public Vector3 forward => rotation * Vector3.forward;
 
 		public void LookAt(Transform target) => LookAt(target.position);

@@ -24,7 +24,6 @@ namespace UnityEngine
 				if (p.Length != 3) continue;
 				string key = Unescape(p[1]);
 				if (p[0] == "i") s_Values[key] = int.Parse(p[2]);
-				else if (p[0] == "f") s_Values[key] = float.Parse(p[2], System.Globalization.CultureInfo.InvariantCulture);
 				else s_Values[key] = Unescape(p[2]);
 			}
 		}
@@ -39,15 +38,13 @@ namespace UnityEngine
 		{
 			if (s_strPath == null) return;
 			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(s_strPath)));
-			File.WriteAllLines(s_strPath, s_Values.Select(kv => (kv.Value is int ? "i" : kv.Value is float ? "f" : "s") + "\t" + Escape(kv.Key) + "\t" +
-				(kv.Value is float f ? f.ToString(System.Globalization.CultureInfo.InvariantCulture) : kv.Value is string s ? Escape(s) : kv.Value.ToString())));
+			File.WriteAllLines(s_strPath, s_Values.Select(kv => (kv.Value is int ? "i" : "s") + "\t" + Escape(kv.Key) + "\t" +
+				(kv.Value is string s ? Escape(s) : kv.Value.ToString())));
 		}
 
 		public static bool HasKey(string key) => s_Values.ContainsKey(key);
 		public static int GetInt(string key, int defaultValue = 0) => s_Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
 		public static void SetInt(string key, int value) => Set(key, value);
-		public static float GetFloat(string key, float defaultValue = 0f) => s_Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-		public static void SetFloat(string key, float value) => Set(key, value);
 		public static string GetString(string key, string defaultValue = "") => s_Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 		public static void SetString(string key, string value) => Set(key, value);
 	}
