@@ -212,7 +212,7 @@ public class GunSelectionTests
 	}
 
 	[Fact]
-	public void FollowPagesGiveCoinsOnceAndBackReturnsToAssault()
+	public void FollowPagesGiveCoinsOnceAndBackKeepsTheLevelsMode()
 	{
 		Enter(1, 5);
 		Play.Click("Follow", 1.5f);
@@ -227,8 +227,8 @@ public class GunSelectionTests
 
 		Play.Click("Back", 1.5f);
 		Assert.False(Play.Active("FollowPage"));
-		Assert.Equal(0, Play.Find<GunSelectionHandler>().i_GunModeNO);
-		Assert.True(Play.Active("AssaultGuns"));
+		Assert.Equal(1, Play.Find<GunSelectionHandler>().i_GunModeNO);
+		Assert.True(Play.Active("SniperGuns") && !Play.Active("AssaultGuns"));
 
 		Play.Load("LevelSelectionScene");
 		Play.Click("Follow", 1.5f);

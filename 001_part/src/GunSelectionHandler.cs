@@ -1789,11 +1789,16 @@ public class GunSelectionHandler : MonoBehaviour
 		yield return new WaitForSeconds(0.25f);
 		_goFreeCoin.SetActive(false);
 		yield return new WaitForSeconds(0.1f);
-		// Leaving the follow page always returns to assault mode, whatever mode was active before.
-		i_GunModeNO = 0;
-		OnEnableGunSelection();
-		SetVisibilityOfGuns();
-		SetRedColorForButton (0);
+		// Leaving the follow page returns to the mode that was active before, as the level requires.
+		if (i_GunModeNO == 0) {
+			OnEnableGunSelection();
+			SetVisibilityOfGuns();
+			SetRedColorForButton (0);
+		} else {
+			OnEnbleSniperGun();
+			SetSniperGunVisibility ();
+			SetRedColorForButton (1);
+		}
 		yield return new WaitForSeconds(0.05f);
 		FadeOut();
 		StaticVariables.mMenuState = e_MENU_STATE.GunSelection;
