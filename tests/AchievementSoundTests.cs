@@ -74,7 +74,7 @@ public class AchievementSoundTests
 		EffectsSoundManager.Instance.SetEffectsVolumeTween(0.25f);
 		Play.Wait(0.6f);
 		Assert.Equal(0.25f, effects.volume, 3);
-		Assert.Equal(0.25f, music.volume, 3);
+		Assert.Equal(1f, music.volume, 3);
 
 		StaticVariables.MusicState = 0;
 		EffectsSoundManager.Instance.SetEffectsVolumeTween(1f);

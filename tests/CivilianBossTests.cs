@@ -83,16 +83,16 @@ public class CivilianBossTests
 	}
 
 	[Fact]
-	public void TheBossWalksItsWaypointRoarsThenChasesAndHurtsThePlayer()
+	public void TheBossWalksItsWaypointRoarsOrIdlesThenChasesAndHurtsThePlayer()
 	{
 		ZombieBossHandler boss = StartBoss(0.5f);
 		Assert.Equal(Play.Find("BossPoint1").transform, boss.mt_MovePoints[0]);
 		NavMeshAgent agent = boss.GetComponent<NavMeshAgent>();
 		Assert.Equal(Play.Find("BossPoint1").transform.position, agent.destination);
 
-		for (int frame = 0; frame < 300 && boss.enum_animState != ZombieState.Roar; frame++) Play.Wait(Time.FrameStep);
+		for (int frame = 0; frame < 300 && boss.enum_animState != ZombieState.Roar && boss.enum_animState != ZombieState.Idle; frame++) Play.Wait(Time.FrameStep);
 		Assert.InRange(Vector3.Distance(Play.Find("BossPoint1").transform.position, boss.transform.position), 1.9f, 2.01f);
-		Assert.True(Played("BossGrowl"));
+		Assert.Equal(boss.enum_animState == ZombieState.Roar, Played("BossGrowl"));
 		float roar = Time.time;
 
 		Vector3 player = GameObject.FindGameObjectWithTag("Player").transform.position;

@@ -73,9 +73,14 @@ public class GameFlowTests
 		ZombieController walker = Zombie("ZombiePoint1"), walkRun = Zombie("ZombiePoint2"), crawler = Zombie("ZombiePoint3");
 		Assert.NotSame(Play.Find("ZombiePoint1").GetComponent<ZombieGenerationPointController>().mZombieCharacteristics, walker._zombieCharacteristics);
 		Assert.Equal(ZombieState.None, walker.mZombieState);
+		ZombieGenerationPointController point = Play.Find("ZombiePoint1").GetComponent<ZombieGenerationPointController>();
+		point.mZombieCharacteristics = new ZombieCharacteristics { mZombieFunctioningType = ZombieFunctioningType.Run, _fIdleTime = 1f, mPathFollowArray = new GameObject[0] };
+		point.ResetData();
 
 		Play.Wait(1f);
 		Assert.Equal((ZombieState.Walk, ZombieState.Walk, ZombieState.CrawlWalk), (walker.mZombieState, walkRun.mZombieState, crawler.mZombieState));
+		ZombieController runner = Zombies.Single(z => z._zombieCharacteristics.mZombieFunctioningType == ZombieFunctioningType.Run);
+		Assert.Equal((ZombieState.Run, Play.Find("CharacterPoint").transform.position), (runner.mZombieState, runner.nav_agent.destination));
 		Play.Wait(2.1f);
 		Assert.Equal(ZombieState.CrawlToStand, crawler.mZombieState);
 		Play.Wait(1f);

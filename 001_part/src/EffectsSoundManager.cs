@@ -103,9 +103,8 @@ public class EffectsSoundManager : MonoBehaviour {
 
 		foreach(AudioSource audio_obj in audio)
 		{
-			// This callback skips objects named "BG", not "BGSounds", so the tween and
-			// SetEffectsVolume leave different sources untouched.
-			if(audio_obj.gameObject.name != "BG")
+			// Background music on "BGSounds" keeps its own level, as in SetEffectsVolume.
+			if(audio_obj.gameObject.name != "BGSounds")
 			{
 				audio_obj.volume = val;
 			}

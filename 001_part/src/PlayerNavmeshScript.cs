@@ -79,7 +79,8 @@ public class PlayerNavmeshScript : MonoBehaviour {
     {
         nav_agent.destination = _movePos;
 
-        if (nav_agent.remainingDistance <= nav_agent.stoppingDistance)
+        // A path still being computed leaves the previous leg's distance and velocity in place.
+        if (!nav_agent.pathPending && nav_agent.remainingDistance <= nav_agent.stoppingDistance)
         {
             // Zero velocity confirms the agent has really stopped, not just that remainingDistance
             // is small; the flag makes this run once per leg.

@@ -100,8 +100,8 @@ public class ZombieBossHandler : MonoBehaviour {
             yield break;
         }
         _zombieCharacteristics._fHealthVal -= bulletValue;
-        // Bar width is the health fraction, e.g. 700 / 1000 gives 0.7.
-        obj_HealthBar.transform.localScale = new Vector3(_zombieCharacteristics._fHealthVal / mf_fullHealthValue, 1, 1);
+        // Bar width is the health fraction, e.g. 700 / 1000 gives 0.7, and empty once health is gone.
+        obj_HealthBar.transform.localScale = new Vector3(Mathf.Clamp01(_zombieCharacteristics._fHealthVal / mf_fullHealthValue), 1, 1);
 
         if (_zombieCharacteristics._fHealthVal <= 0)
         {
@@ -258,7 +258,7 @@ public class ZombieBossHandler : MonoBehaviour {
 
     private void AnimationChangeRandom()
     {
-        switch (Random.Range(0, 1))
+        switch (Random.Range(0, 2))
         {
             case 0:
                 changeStationaryState(ZombieState.Roar);
@@ -415,9 +415,9 @@ public class ZombieBossHandler : MonoBehaviour {
 
     private void Splashed()
     {
-        if (mImg_camBloodSplash.gameObject.GetComponent<iTween>())
+        if (gameObject.GetComponent<iTween>())
         {
-            iTween.Stop(mImg_camBloodSplash.gameObject);
+            iTween.Stop(gameObject);
         }
         // Fades the splash to transparent over 0.5 s after a 2 s delay.
         iTween.ValueTo(this.gameObject, iTween.Hash("from", mImg_camBloodSplash.color.a, "to", 0,

@@ -106,7 +106,8 @@ public class ZombieController : MonoBehaviour {
 		//--[STATIC ZOMBIE FOLLOW PATH]
 		if (_zombieCharacteristics.mZombieFunctioningType == ZombieFunctioningType.Run || _zombieCharacteristics.mZombieFunctioningType == ZombieFunctioningType.Run_FollowPath) {
 			_followSpeed++;
-			mt_targetPoint = _zombieCharacteristics.mPathFollowArray [_iFollowPathObjID].transform;
+			if (_iFollowPathObjID < _zombieCharacteristics.mPathFollowArray.Length)
+				mt_targetPoint = _zombieCharacteristics.mPathFollowArray [_iFollowPathObjID].transform;
 		}
 
 

@@ -76,6 +76,8 @@ namespace UnityEngine.AI
 		public float baseOffset;
 		public bool isStopped;
 		public bool hasPath { get; private set; }
+		// A straight path is ready as soon as the destination is set.
+		public bool pathPending => false;
 		public Vector3 velocity { get; private set; }
 
 		public Vector3 destination
