@@ -82,7 +82,7 @@ public class DistractionScript : MonoBehaviour {
 
 	#endregion functions
 
-	#region Monobehavior Functions
+	#region MonoBehaviour Functions
 
 	void Update() {
 		if(!StaticVariables.m_bDistractionPowerUp) {
@@ -100,5 +100,5 @@ public class DistractionScript : MonoBehaviour {
 			OnDisableDistraction();
 		}
 	}
-	#endregion monobehavior functions
+	#endregion MonoBehaviour functions
 }

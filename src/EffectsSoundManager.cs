@@ -91,11 +91,11 @@ public class EffectsSoundManager : MonoBehaviour {
 		{
 			// Fades over half a second; when MusicState is not 1 nothing changes, so a muted game
 			// stays muted.
-			iTween.ValueTo(gameObject, iTween.Hash("from", _EffectsSource.volume, "to", val, "onupdate", "ItweemVolumeUpdate", "onupdatetarget", gameObject, "easetype", iTween.EaseType.linear, "time", .5f));
+			iTween.ValueTo(gameObject, iTween.Hash("from", _EffectsSource.volume, "to", val, "onupdate", "iTweenVolumeUpdate", "onupdatetarget", gameObject, "easetype", iTween.EaseType.linear, "time", .5f));
 		}	
 	}
 
-	public void ItweemVolumeUpdate( float val)
+	public void iTweenVolumeUpdate( float val)
 	{
 		_EffectsSource.volume = val;
 
@@ -111,7 +111,7 @@ public class EffectsSoundManager : MonoBehaviour {
 		}
 	}
 
-	#region Sound Playerrs 
+	#region Sound Players
 
 	public void PlayButtonSound()
 	{

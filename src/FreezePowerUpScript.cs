@@ -35,11 +35,11 @@ public class FreezePowerUpScript : MonoBehaviour {
 		_FreezeBlueImg.SetActive(false);
 	}
 
-	#endregion on enable and tdisable freeze
+	#endregion on enable and disable freeze
 
 	#endregion functions
 
-	#region Monobehavior Functions
+	#region MonoBehaviour Functions
 
 	void Start() {
 		_OldColor = _FreezeBlueImg.GetComponent<Image>().color;
@@ -72,5 +72,5 @@ public class FreezePowerUpScript : MonoBehaviour {
 		}
 
 	}
-	#endregion monobehavior functions
+	#endregion MonoBehaviour functions
 }

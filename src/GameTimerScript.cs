@@ -45,12 +45,12 @@ public class GameTimerScript : MonoBehaviour {
 	{		
 		float percentage = mf_TimerVal / mf_StartTimer;
 
-		float g = Obj_FillbarEnd.transform.position.x - obj_FillBarStart.transform.position.x;
+		float indicatorX = Obj_FillbarEnd.transform.position.x - obj_FillBarStart.transform.position.x;
 
 		// Indicator moves between the two markers by fraction left: at 45 s it sits halfway.
-		g = (g * percentage) + obj_FillBarStart.transform.position.x;
+		indicatorX = (indicatorX * percentage) + obj_FillBarStart.transform.position.x;
 
-		obj_TimerIndicator.transform.position = new Vector3(g ,obj_TimerIndicator.transform.position.y, obj_TimerIndicator.transform.position.z);
+		obj_TimerIndicator.transform.position = new Vector3(indicatorX ,obj_TimerIndicator.transform.position.y, obj_TimerIndicator.transform.position.z);
 
 		img_TimerBar.fillAmount = percentage;
 	}

@@ -242,11 +242,11 @@ public class GunSelectionHandler : MonoBehaviour
 
 	void Start() {
 
-		EneteringGUnSelection();
+		EnteringGunSelection();
 
 	}
 
-	void EneteringGUnSelection() {
+	void EnteringGunSelection() {
 
 		// Clamps both selections into 1..5 before any array or string lookup that subtracts 1 from
 		// them.
@@ -311,7 +311,7 @@ public class GunSelectionHandler : MonoBehaviour
 			// For an owned gun the available ammo is refreshed before the upgrade panel reads it
 			// to fill the bullet texts.
 			setSelectedGunAmmo();
-			CheckForUpgradeAvaliability();
+			CheckForUpgradeAvailability();
 		} else {
 			// The remaining video count is written even when the video button ends up hidden.
 			SetVideoButtonVisibilityAndCount();
@@ -685,7 +685,7 @@ public class GunSelectionHandler : MonoBehaviour
 				if (i_GunModeNO == 0) {
 					OnPurchaseAmmo();
 				} else {
-					OnPuchaseForSniperAmmo();
+					OnPurchaseForSniperAmmo();
 				}
 			} else if( _btnName == "Store") {
 				obj_ArrowIndication.SetActive(false);
@@ -983,7 +983,7 @@ public class GunSelectionHandler : MonoBehaviour
 	#region scene fader
 	IEnumerator GoToLevelSelect(float delayTime) {
 		StaticVariables.mMenuState = e_MENU_STATE.None;
-		StaticVariables.mPreiviousMenuState = e_MENU_STATE.GunSelection;
+		StaticVariables.mPreviousMenuState = e_MENU_STATE.GunSelection;
 		yield return new WaitForSeconds(delayTime);
 		FadeIn();
 		yield return new WaitForSeconds(0.15f);
@@ -1049,7 +1049,7 @@ public class GunSelectionHandler : MonoBehaviour
 		UpdateCoinData();
         ExternalInterfaceHandler.Instance.ShowToastMsg(" Ammo Purchased Successfully");
 	}
-	void OnPuchaseForSniperAmmo()
+	void OnPurchaseForSniperAmmo()
 	{
 		if(StaticVariables.CoinValue < StaticVariables.i_AmmoPurchaseCost) {
 			obj_Store.GetComponent<StorePageHandler>().i_PageToOpen = 3;
@@ -1324,7 +1324,7 @@ public class GunSelectionHandler : MonoBehaviour
 		ExternalInterfaceHandler.Instance.ShowToastMsg("Successfully Upgraded");
 		StaticVariables.CoinValue -= getSniperUpgradeCost();
 		UpdateCoinData();
-		OnUpgradSniperSuccessForGun();
+		OnUpgradeSniperSuccessForGun();
 	}
 	void ShowUpgradeProgressBar() {
 
@@ -1334,7 +1334,7 @@ public class GunSelectionHandler : MonoBehaviour
 		// damage of 50 fills a quarter.
 		txt_UpgradeCost.text = string.Empty+getUpgradeCost();
 		int state = getUpgradeStateForSelectedGun();
-		UpgradeDetails _classValue = gtUpgradeValueClass(state);
+		UpgradeDetails _classValue = getUpgradeValueClass(state);
 		if(_classValue != null) {
 			img_ArmorUpgrade.fillAmount = _classValue.i_Ammo/100.0f;
 			img_DamageUpgrade.fillAmount = _classValue.i_Damage/200.0f;
@@ -1348,7 +1348,7 @@ public class GunSelectionHandler : MonoBehaviour
 
 		// At level 3 the next-level bars show the current level again, since there is no level 4.
 		if(state < 3)
-			_classValue = gtUpgradeValueClass(state + 1);
+			_classValue = getUpgradeValueClass(state + 1);
 		if(_classValue != null) {
 			img_ArmorNextUpgrade.fillAmount = _classValue.i_Ammo/100.0f;
 			img_DamageNextUpgrade.fillAmount = _classValue.i_Damage/200.0f;
@@ -1358,13 +1358,13 @@ public class GunSelectionHandler : MonoBehaviour
 		SetBulletCounts();
 	}
 
-	void ShowUpgardeProgressBArForSniperGun()
+	void ShowUpgradeProgressBarForSniperGun()
 	{
 		print ("calling Sniper value : "+getSniperUpgradeCost ());
 
 		txt_UpgradeCost.text = string.Empty+getSniperUpgradeCost();
-		int state = getUpGradeStateForSniperSElectedGun();
-		UpgradeDetails _classValue = gtSniperUpgradeValueClass(state);
+		int state = getUpgradeStateForSniperSelectedGun();
+		UpgradeDetails _classValue = getSniperUpgradeValueClass(state);
 		if(_classValue != null) {
 			img_ArmorUpgrade.fillAmount = _classValue.i_Ammo/100.0f;
 			img_DamageUpgrade.fillAmount = _classValue.i_Damage/200.0f;
@@ -1375,7 +1375,7 @@ public class GunSelectionHandler : MonoBehaviour
 		StaticVariables.i_SelectedGun_Range = _classValue.i_Range;
 		
 		if(state < 3)
-			_classValue = gtSniperUpgradeValueClass(state + 1);
+			_classValue = getSniperUpgradeValueClass(state + 1);
 		if(_classValue != null) {
 			img_ArmorNextUpgrade.fillAmount = _classValue.i_Ammo/100.0f;
 			img_DamageNextUpgrade.fillAmount = _classValue.i_Damage/200.0f;
@@ -1384,7 +1384,7 @@ public class GunSelectionHandler : MonoBehaviour
 		
 		SetBulletCounts();
 	}
-	void CheckForUpgradeAvaliability() {
+	void CheckForUpgradeAvailability() {
 		// Levels run 0 to 3; the upgrade button is offered only below 3.
 		if(getUpgradeStateForSelectedGun() < 3) {
 			btn_UpgradeGun.SetActive(true);
@@ -1396,19 +1396,19 @@ public class GunSelectionHandler : MonoBehaviour
 	}
 	void CheckForSniperUpgradeAvailability()
 	{
-		if(getUpGradeStateForSniperSElectedGun() < 3) {
+		if(getUpgradeStateForSniperSelectedGun() < 3) {
 			btn_UpgradeGun.SetActive(true);
 		} else {
 			btn_UpgradeGun.SetActive(false);
 		}
 
-		ShowUpgardeProgressBArForSniperGun();
+		ShowUpgradeProgressBarForSniperGun();
 	}
 	/// <summary>
 	/// Maps level 0..3 to the start or upgrade entry of the selected gun; any other level or gun
 	/// gives null.
 	/// </summary>
-	UpgradeDetails gtUpgradeValueClass(int value) {
+	UpgradeDetails getUpgradeValueClass(int value) {
 		UpgradeDetails _classValue = null;
 		switch(StaticVariables.i_SelectedGun) {
 		case 1 :
@@ -1469,7 +1469,7 @@ public class GunSelectionHandler : MonoBehaviour
 		}
 		return _classValue;
 	}
-	UpgradeDetails gtSniperUpgradeValueClass(int value)
+	UpgradeDetails getSniperUpgradeValueClass(int value)
 	{
 		UpgradeDetails _classvalue = null;
 		switch(StaticVariables.i_SniperSelectedGun) {
@@ -1531,7 +1531,7 @@ public class GunSelectionHandler : MonoBehaviour
 		}
 		return _classvalue;
 	}
-	int getUpGradeStateForSniperSElectedGun()
+	int getUpgradeStateForSniperSelectedGun()
 	{
 		// Upgrade level is stored per sniper number; a missing key reads as level 0.
 		return PlayerPrefs.GetInt(StaticVariables.str_SelectedSniperGunUpgrade+"_"+StaticVariables.i_SniperSelectedGun);
@@ -1608,7 +1608,7 @@ public class GunSelectionHandler : MonoBehaviour
 	int getSniperUpgradeCost()
 	{
 		int _upgradeCost = 0;
-		int upgradeState = getUpGradeStateForSniperSElectedGun();
+		int upgradeState = getUpgradeStateForSniperSelectedGun();
 		switch(StaticVariables.i_SniperSelectedGun) {
 		case 1 :
 			if(upgradeState == 0) {
@@ -1674,11 +1674,11 @@ public class GunSelectionHandler : MonoBehaviour
 		// level 3.
 		int upgradeNo = getUpgradeStateForSelectedGun() + 1;
 		PlayerPrefs.SetInt(StaticVariables.str_SelectedGunUpgrade + "_" + StaticVariables.i_SelectedGun, upgradeNo);
-		CheckForUpgradeAvaliability();
+		CheckForUpgradeAvailability();
     }
-	void OnUpgradSniperSuccessForGun()
+	void OnUpgradeSniperSuccessForGun()
 	{
-		int upgradeNo = getUpGradeStateForSniperSElectedGun() + 1;
+		int upgradeNo = getUpgradeStateForSniperSelectedGun() + 1;
 		PlayerPrefs.SetInt(StaticVariables.str_SelectedSniperGunUpgrade + "_" + StaticVariables.i_SniperSelectedGun, upgradeNo);
 		CheckForSniperUpgradeAvailability();
 	}

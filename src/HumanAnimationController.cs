@@ -26,7 +26,7 @@ public class HumanAnimationController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		f_HealthVal = StaticVariables.m_iPeopleHealth;
+		f_HealthVal = StaticVariables.m_fPeopleHealth;
 		SetIdleAnimation();
 
 		_Player = GameObject.FindGameObjectWithTag("Player");

@@ -64,7 +64,7 @@ public class LevelData : MonoBehaviour {
 		StaticVariables.m_iTotalZombiestoKill = i_TotalZombieTarget;
 
 		StaticVariables.m_iZombiesToKillInPoint = _levelDataAtPosition[currentZombiePoint].i_ZombiesCount;
-		StaticVariables.m_iPeopleHealth = _levelDataAtPosition[currentZombiePoint].f_CiviliansHealth;
+		StaticVariables.m_fPeopleHealth = _levelDataAtPosition[currentZombiePoint].f_CiviliansHealth;
 
 		// Assumes every position has at least one zombie point carrying a
 		// ZombieGenerationPointController.
@@ -174,9 +174,9 @@ public class LevelData : MonoBehaviour {
 
 		currentZombiePoint++;
 
-		ZombieGenerationPointController[] _zombieObj = FindObjectsOfType<ZombieGenerationPointController> ();
+		ZombieGenerationPointController[] _GenerationObj = FindObjectsOfType<ZombieGenerationPointController> ();
 
-		foreach(ZombieGenerationPointController _obj in _zombieObj) {
+		foreach(ZombieGenerationPointController _obj in _GenerationObj) {
 			_obj.gameObject.SetActive(false);
 		}
 
@@ -187,7 +187,7 @@ public class LevelData : MonoBehaviour {
 
 		_levelDataAtPosition[currentZombiePoint]._CharacterPoint.parent.gameObject.SetActive(true);
 
-		StaticVariables.m_iPeopleHealth = _levelDataAtPosition[currentZombiePoint].f_CiviliansHealth;
+		StaticVariables.m_fPeopleHealth = _levelDataAtPosition[currentZombiePoint].f_CiviliansHealth;
 
 		// Civilian-kill positions switch the UI to its save-people buttons.
 		if(_levelDataAtPosition[currentZombiePoint]._ZombiePoint[0].GetComponent<ZombieGenerationPointController>().mZombieCharacteristics.mZombieGamePlayMode == ZombieGamePlayMode.KillCivilians) {

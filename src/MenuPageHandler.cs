@@ -150,7 +150,7 @@ public class MenuPageHandler : MonoBehaviour
 				StaticVariables.mMenuState = e_MENU_STATE.None;
 
 				StartCoroutine (GoToLevelSelect (StaticVariables.f_DelayForButtonClick));
-				StaticVariables.mPreiviousMenuState = e_MENU_STATE.None;
+				StaticVariables.mPreviousMenuState = e_MENU_STATE.None;
 			} else if (_btnName == "Store") {
 				// Store and Coin open the same page. Only the title and the horizontal offset of
 				// _StoreParent differ: 0 for the store, -1250 for the shop.
@@ -210,27 +210,27 @@ public class MenuPageHandler : MonoBehaviour
 			break;
 		case e_MENU_STATE.Store:
 			if (_btnName == "Back") {
-				// mPreiviousMenuState records where the store was opened from, and Back returns
+				// mPreviousMenuState records where the store was opened from, and Back returns
 				// there. Menu refreshes the coin labels, Settings reopens settings, and Store
 				// reopens the store at offset 0.
-				if (StaticVariables.mPreiviousMenuState == e_MENU_STATE.Menu) {
+				if (StaticVariables.mPreviousMenuState == e_MENU_STATE.Menu) {
 					UpdateCoinData ();
 				}
 				StaticVariables.mMenuState = e_MENU_STATE.None;
 				StartCoroutine (CloseStore (StaticVariables.f_DelayForButtonClick));
 
-				if (StaticVariables.mPreiviousMenuState == e_MENU_STATE.Settings) {
+				if (StaticVariables.mPreviousMenuState == e_MENU_STATE.Settings) {
 					// Runs alongside CloseStore. With click delay d, CloseStore sets Menu at
 					// d+0.3s. The settings entry animation sets Settings no earlier than d+0.45s,
 					// so the final state is Settings.
 					StartCoroutine (ShowSettingsPage (StaticVariables.f_DelayForButtonClick));
-					StaticVariables.mPreiviousMenuState = e_MENU_STATE.None;
+					StaticVariables.mPreviousMenuState = e_MENU_STATE.None;
 				}
 
-				if (StaticVariables.mPreiviousMenuState == e_MENU_STATE.Store) {
+				if (StaticVariables.mPreviousMenuState == e_MENU_STATE.Store) {
 					_StoreParent.transform.localPosition = new Vector3 (0, 0, 0);
 					StartCoroutine (ShowStorePage (StaticVariables.f_DelayForButtonClick));
-					StaticVariables.mPreiviousMenuState = e_MENU_STATE.None;
+					StaticVariables.mPreviousMenuState = e_MENU_STATE.None;
 				}
 			} else if (_btnName == "CoinAds") {
 				if (ExternalInterfaceHandler.Instance)
@@ -257,7 +257,7 @@ public class MenuPageHandler : MonoBehaviour
 				StartCoroutine (ShowStorePage (StaticVariables.f_DelayForButtonClick));
 				
 				// Lets the store's Back button return to settings instead of the main menu.
-				StaticVariables.mPreiviousMenuState = e_MENU_STATE.Settings;
+				StaticVariables.mPreviousMenuState = e_MENU_STATE.Settings;
 			} else if (_btnName == "Sound") {
 				OnSoundClick ();
 			} else if (_btnName == "Music") {

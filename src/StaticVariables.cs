@@ -34,7 +34,7 @@ public static class StaticVariables
 	#region Game and menu state
 	public static e_GAME_STATE	mGameState = e_GAME_STATE.none;
 	public static e_MENU_STATE	mMenuState = e_MENU_STATE.None;
-	public static e_MENU_STATE	mPreiviousMenuState = e_MENU_STATE.Menu;
+	public static e_MENU_STATE	mPreviousMenuState = e_MENU_STATE.Menu;
 	public static e_GAME_MODE	mGameMode = e_GAME_MODE.Assult;
 
 	public static string	str_SceneToLoad = "MenuScene";
@@ -47,7 +47,7 @@ public static class StaticVariables
 	public static int		m_iCurrentLevel = 1;
 	public static int		m_iTotalZombiestoKill;
 	public static int		m_iZombiesToKillInPoint;
-	public static float		m_iPeopleHealth = 100f;
+	public static float		m_fPeopleHealth = 100f;
 
 	public static bool		m_bDistractionPowerUp;
 	public static bool		m_bFreezePowerUp;
@@ -71,7 +71,7 @@ public static class StaticVariables
 	public static int LevelUnlockedState { get { return PlayerPrefs.GetInt("LevelUnlockedState"); } set { PlayerPrefs.SetInt("LevelUnlockedState", value); } }
 	public static int unlockedTotalLevels { get { return PlayerPrefs.GetInt("unlockedTotalLevels"); } set { PlayerPrefs.SetInt("unlockedTotalLevels", value); } }
 
-	public static int ACH_HEadShotCount { get { return PlayerPrefs.GetInt("ACH_HEadShotCount"); } set { PlayerPrefs.SetInt("ACH_HEadShotCount", value); } }
+	public static int ACH_HeadShotCount { get { return PlayerPrefs.GetInt("ACH_HEadShotCount"); } set { PlayerPrefs.SetInt("ACH_HEadShotCount", value); } }
 	public static int ACH_GrenadeCount { get { return PlayerPrefs.GetInt("ACH_GrenadeCount"); } set { PlayerPrefs.SetInt("ACH_GrenadeCount", value); } }
 	public static int ACH_FreezeCount { get { return PlayerPrefs.GetInt("ACH_FreezeCount"); } set { PlayerPrefs.SetInt("ACH_FreezeCount", value); } }
 	public static int ACH_HealthPackCount { get { return PlayerPrefs.GetInt("ACH_HealthPackCount"); } set { PlayerPrefs.SetInt("ACH_HealthPackCount", value); } }

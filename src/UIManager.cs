@@ -42,7 +42,7 @@ public class UIManager : MonoBehaviour {
 
 	private int iScore;
 
-	#region Monobehavior Functions
+	#region MonoBehaviour Functions
 
 	void Awake() {
 		Instance = this;
@@ -56,7 +56,7 @@ public class UIManager : MonoBehaviour {
 		StaticVariables.mGameState = e_GAME_STATE.GamePlay;
 	}
 
-	#endregion monobehavior functions
+	#endregion MonoBehaviour functions
 
 	#region Kills
 
@@ -67,7 +67,7 @@ public class UIManager : MonoBehaviour {
 		txt_Score.text = "" + iScore;
 
 		if(isHeadShot) {
-			StaticVariables.ACH_HEadShotCount++;
+			StaticVariables.ACH_HeadShotCount++;
 			if(ZombieAchievementHandler.Instance) {
 				ZombieAchievementHandler.Instance.CheckForAchievements();
 			}
@@ -151,7 +151,7 @@ public class UIManager : MonoBehaviour {
 		}
 
 		if(script_humanHealth) {
-			script_humanHealth.f_HealthVal = StaticVariables.m_iPeopleHealth;
+			script_humanHealth.f_HealthVal = StaticVariables.m_fPeopleHealth;
 			script_humanHealth.obj_HealthBar.transform.localScale = Vector3.one;
 		}
 	}

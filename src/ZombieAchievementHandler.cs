@@ -18,7 +18,7 @@ public class ZombieAchievementHandler : MonoBehaviour {
     public void CheckForAchievements()
     {
 
-        if (StaticVariables.ACH_HEadShotCount >= 10)
+        if (StaticVariables.ACH_HeadShotCount >= 10)
         {
 
             PlayGameServicesHandler.Instance.UnlockAchievement(0);
@@ -62,7 +62,7 @@ public class ZombieAchievementHandler : MonoBehaviour {
 
         }
 
-        if (StaticVariables.ACH_HEadShotCount >= 100)
+        if (StaticVariables.ACH_HeadShotCount >= 100)
         {
 
             PlayGameServicesHandler.Instance.UnlockAchievement(6);

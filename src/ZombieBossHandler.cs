@@ -213,7 +213,7 @@ public class ZombieBossHandler : MonoBehaviour {
                     AnimationChangeRandom();
                     if (IncrementCoroutine == null)
                     {
-                        IncrementCoroutine = StartCoroutine(IncrementTagetIndex(3f));
+                        IncrementCoroutine = StartCoroutine(IncrementTargetIndex(3f));
                     }
                 }
                 LookAtPlayer();
@@ -323,7 +323,7 @@ public class ZombieBossHandler : MonoBehaviour {
     {
         if (IncrementCoroutine != null)
         {
-            // Dropping the handle allows a new IncrementTagetIndex on the next arrival; one
+            // Dropping the handle allows a new IncrementTargetIndex on the next arrival; one
             // already waiting keeps running.
             IncrementCoroutine = null;
         }
@@ -373,7 +373,7 @@ public class ZombieBossHandler : MonoBehaviour {
     /// <summary>
     /// After 3 s at a waypoint, moves on to the next index and chases the player, running for 2 s.
     /// </summary>
-    private IEnumerator IncrementTagetIndex(float _delay)
+    private IEnumerator IncrementTargetIndex(float _delay)
     {
         yield return new WaitForSeconds(_delay);
 

@@ -451,7 +451,6 @@ public class ZombieController : MonoBehaviour {
 
 	void MoveToWaypoints()
 	{
-		float _check4Raymovmnt = (_Player.transform.position - transform.position).magnitude;
 		raycastStartPos = transform.position + Vector3.up / 8; 
 
 		// Target point is lowered 1.5 units for the player, 0.5 for a distraction object and not
@@ -624,10 +623,10 @@ public class ZombieController : MonoBehaviour {
 				UIManager.Instance.OnLevelFailed ();
 				scr_Human.obj_HealthBar.transform.parent.gameObject.SetActive (false);
 			}
-			Debug.Log("HEALTH BAR: "+ (scr_Human.f_HealthVal / StaticVariables.m_iPeopleHealth));
+			Debug.Log("HEALTH BAR: "+ (scr_Human.f_HealthVal / StaticVariables.m_fPeopleHealth));
 			// Health bar width is the fraction of civilian health left, e.g. 50 of 100 gives scale
 			// 0.5.
-			scr_Human.obj_HealthBar.transform.localScale = new Vector3 (scr_Human.f_HealthVal / StaticVariables.m_iPeopleHealth, 1, 1);
+			scr_Human.obj_HealthBar.transform.localScale = new Vector3 (scr_Human.f_HealthVal / StaticVariables.m_fPeopleHealth, 1, 1);
 		}
 	}
 

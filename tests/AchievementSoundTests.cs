@@ -14,7 +14,7 @@ public class AchievementSoundTests
 		PlayerPrefs.SetString(StaticVariables.str_GunsUnlocked, "11011");
 		PlayerPrefs.SetString(StaticVariables.str_ArmorPurchased, "0100");
 		PlayerPrefs.SetString(StaticVariables.str_GlovesPurchased, "111");
-		StaticVariables.ACH_HEadShotCount = 9;
+		StaticVariables.ACH_HeadShotCount = 9;
 		StaticVariables.ACH_GrenadeCount = 4;
 		StaticVariables.ACH_FreezeCount = 2;
 		StaticVariables.ACH_HealthPackCount = 9;
@@ -25,7 +25,7 @@ public class AchievementSoundTests
 		PlayerPrefs.SetString(StaticVariables.str_GunsUnlocked, "11111");
 		PlayerPrefs.SetString(StaticVariables.str_ArmorPurchased, "0010");
 		PlayerPrefs.SetString(StaticVariables.str_GlovesPurchased, "0001");
-		StaticVariables.ACH_HEadShotCount = 100;
+		StaticVariables.ACH_HeadShotCount = 100;
 		StaticVariables.ACH_GrenadeCount = 5;
 		StaticVariables.ACH_FreezeCount = 3;
 		StaticVariables.ACH_HealthPackCount = 10;
@@ -38,7 +38,7 @@ public class AchievementSoundTests
 	public void TheTenthHeadshotUnlocksItsAchievement()
 	{
 		Start(2f);
-		StaticVariables.ACH_HEadShotCount = 9;
+		StaticVariables.ACH_HeadShotCount = 9;
 		Shoot(Zombies[0], 1, head: true);
 		Play.Wait(0.2f);
 		Assert.Equal(new[] { 0 }, Unlocked);

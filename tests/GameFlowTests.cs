@@ -45,7 +45,7 @@ public class GameFlowTests
 	{
 		Play.Fresh();
 		StaticVariables.m_iCurrentLevel = 7;
-		StaticVariables.m_iPeopleHealth = 0f;
+		StaticVariables.m_fPeopleHealth = 0f;
 		StandIn.LoadScene(StaticVariables.str_LsSceneSelected);
 		Transform point = Play.Find("CharacterPoint").transform;
 		point.rotation = Quaternion.Euler(0, 90, 0);
@@ -55,7 +55,7 @@ public class GameFlowTests
 		Assert.True(Play.Active("Rain"));
 		Assert.Equal(0.7f, Play.Find("Directional Light").GetComponent<Light>().intensity);
 		Assert.Equal("NightSky", RenderSettings.skybox.name);
-		Assert.Equal((5, 3, 100f), (StaticVariables.m_iTotalZombiestoKill, StaticVariables.m_iZombiesToKillInPoint, StaticVariables.m_iPeopleHealth));
+		Assert.Equal((5, 3, 100f), (StaticVariables.m_iTotalZombiestoKill, StaticVariables.m_iZombiesToKillInPoint, StaticVariables.m_fPeopleHealth));
 		Assert.Equal(3, Zombies.Length);
 		Assert.Equal(e_GAME_STATE.GamePlay, StaticVariables.mGameState);
 		Assert.True(Quaternion.Angle(point.rotation, Play.Find("FPS Camera").transform.rotation) < 0.1f);
@@ -167,7 +167,7 @@ public class GameFlowTests
 		Shoot(Zombie("ZombiePoint1"), 1, head: true);
 		Play.Wait(0.2f);
 		Assert.Equal("200", Play.Text("Score"));
-		Assert.Equal(1, StaticVariables.ACH_HEadShotCount);
+		Assert.Equal(1, StaticVariables.ACH_HeadShotCount);
 	}
 
 	[Fact]

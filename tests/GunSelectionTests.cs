@@ -250,7 +250,7 @@ public class GunSelectionTests
 		Play.Wait(Time.FrameStep);
 		Assert.Equal("LevelSelectionScene", Play.Scene());
 		Assert.False(before);
-		Assert.Equal(e_MENU_STATE.GunSelection, StaticVariables.mPreiviousMenuState);
+		Assert.Equal(e_MENU_STATE.GunSelection, StaticVariables.mPreviousMenuState);
 	}
 
 	[Fact]
